@@ -118,7 +118,7 @@ public class SlotScript : MonoBehaviour, IPointerDownHandler, IPointerEnterHandl
         print("OnDrag");
         // Lifting an item empties its slot at once; MoveBack restores it from dragItem via
         // slot_FromID if the drop lands nowhere.
-        if (inventory.Item[slotNumber].itemType != Item.ItemType.Empty)
+        if (inventory.Item[slotNumber].itemType != Item.ItemType.None)
         {
             inventory.showDragItem(inventory.Item[slotNumber], slotNumber);
             inventory.slot_FromID = slotNumber;
