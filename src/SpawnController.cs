@@ -23,6 +23,14 @@ public class SpawnController : MonoBehaviour {
         spawnerPos = GetComponent<Transform>();
     }
 
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            Spawn();
+        }
+    }
+
     void FixedUpdate()
     {
 
@@ -30,11 +38,6 @@ public class SpawnController : MonoBehaviour {
         // Counted by tag each physics step, so beasts spawned from other sources also count toward
         // MaxBeast.
         beastCount = GameObject.FindGameObjectsWithTag("Beast").Length;
-
-        if (Input.GetKeyDown(KeyCode.C))
-        {
-            Spawn();
-        }
 
         if(beastCount < MaxBeast)
         {
