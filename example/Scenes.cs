@@ -66,9 +66,9 @@ public static class Scenes
         GameObject player = Make("Player", 0, 1, 0);
         player.tag = "Player";
         Box(player, 1, 2, 1);
-        PlayerController troller = player.AddComponent<PlayerController>();
-        troller.arrowPrefab = arrow;
-        new GameObject("AttackButton").AddComponent<test>().player = troller;
+        PlayerController playerController = player.AddComponent<PlayerController>();
+        playerController.arrowPrefab = arrow;
+        new GameObject("AttackButton").AddComponent<test>().player = playerController;
 
         Canvas bag = new GameObject("Bag").AddComponent<Canvas>();
         bag.enabled = false;

@@ -7,7 +7,7 @@ public class UIController : MonoBehaviour {
 
     public Animator anim;
 
-    private PlayerController troller;
+    private PlayerController player;
     private CharacterSlot charSlot;
     private Transform playerPos;
     private InventoryController inventory;
@@ -36,7 +36,7 @@ public class UIController : MonoBehaviour {
     {
         anim = GetComponent<Animator>();
         inventory = GameObject.FindGameObjectWithTag("Inventory").GetComponent<InventoryController>();
-        troller = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
         playerPos = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
         StartCoroutine(StartBonus());
     }
@@ -147,10 +147,10 @@ public class UIController : MonoBehaviour {
         
 
         Input.multiTouchEnabled = false;
-        if(troller.building)
+        if(player.building)
         {
-            troller.CancelButt();
-            troller.building = false;
+            player.CancelButt();
+            player.building = false;
         }
     }
 
@@ -200,7 +200,7 @@ public class UIController : MonoBehaviour {
 
     public void PausePress()
     {
-        troller.CancelButt();
+        player.CancelButt();
         Time.timeScale = 0;
         pauseLayer.SetActive(true);
     }
