@@ -1,18 +1,18 @@
 using UnityEngine;
 public class AddFire : MonoBehaviour {
-    BoxCollider llider;
-    bool kek;
+    BoxCollider boxCollider;
+    bool fireLit;
 	void Start () {
         // The first child must exist, because Update turns it on.
-        llider = GetComponent<BoxCollider>();
+        boxCollider = GetComponent<BoxCollider>();
     }
 	void Update () {
 		// Runs once, on the first frame the collider is enabled; disabling it later leaves the
 		// child on.
-		if(!kek && llider.enabled == true)
+		if(!fireLit && boxCollider.enabled == true)
         {
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
-            kek = true;
+            fireLit = true;
         }
 	}
 }
