@@ -43,7 +43,7 @@ public class Item{
 		itemType = type;
 		// The icon is looked up in a Resources folder by the item name, so renaming an item needs
 		// its sprite renamed too.
-		itemIcon = Resources.Load<Sprite>("" + name);
+		itemIcon = Resources.Load<Sprite>(name);
 		wood = woodPrice;
 		stone = stonePrice;
 		metall = metallPrice;

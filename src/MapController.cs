@@ -49,9 +49,7 @@ public class MapController : MonoBehaviour {
 
 		// Yaw is negated because the map turns counterclockwise while world heading turns
 		// clockwise.
-		Quaternion rotat = Quaternion.Euler(0 , 0  , -playerPos.rotation.eulerAngles.y);
-
-		playerMarker.rotation = rotat;
+		playerMarker.rotation = Quaternion.Euler(0 , 0  , -playerPos.rotation.eulerAngles.y);
 
 	}
 }
